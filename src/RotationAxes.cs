@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum RotationAxes
+{
+	MouseXAndY = 0,
+	MouseX = 1,
+	MouseY = 2
+}
