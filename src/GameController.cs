@@ -207,6 +207,15 @@ public partial class GameController : MonoBehaviour
 		
 	}
 	
+	/// <summary>
+	/// Starts the countdown: ShowTimeGo once a second from 1 s, so play opens at 5 s, when
+	/// ModeController's clock starts.
+	/// </summary>
+	public void SkipIntro()
+	{
+		InvokeRepeating("ShowTimeGo", 1, 1);
+	}
+	
 	public void ShowTimeGo()
 	{
 		this.audio.mute = false;

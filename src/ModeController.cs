@@ -198,6 +198,11 @@ public class ModeController : MonoBehaviour
 		isScoreSet = false;
 	}
 	
+	// TargetMoving sends "10" on a hit.
+	public void AddClockTime(string val) {
+		rem_time += float.Parse(val);
+	}
+	
 	public void replayy() {
 		repp = true;
 	}
