@@ -795,6 +795,12 @@ public partial class GameController : MonoBehaviour
 		float height_ratio = Screen.height / native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(witdh_ratio, height_ratio, 1f));
 		
+		// After a hit or a miss the replay button is offered; a tap opens the camera choices.
+		if(rep_button && !isreplay && !showReplyCams && !ModeController.isGamePaused && !ModeController.isGameOver)
+		{
+			if (GUI.Button (new Rect (20, 20, replay_btn.width, replay_btn.height), replay_btn))
+				showReplyCams = true;
+		}
 		if(rep_button && !ModeController.isGamePaused && !ModeController.isGameOver && showReplyCams)
 		{
 			GUI.Box (new Rect (0,0,native_width,native_height),string.Empty);

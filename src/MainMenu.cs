@@ -90,6 +90,68 @@ isHelpShown = false;
 
  
 
+	void OnGUI () {
+		// The menu is laid out for 1280x800 and scaled to the screen, as the game's OnGUIs are.
+		GUI.matrix = Matrix4x4.TRS (new Vector3(0, 0, 0), Quaternion.identity, new Vector3 (Screen.width / native_width, Screen.height / native_height, 1));
+		GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
+		
+		if(isquit)
+		{
+			GUI.DrawTexture(new Rect((native_width - quit_bg.width) / 2, (native_height - quit_bg.height) / 2, quit_bg.width, quit_bg.height), quit_bg);
+			if(GUI.Button(new Rect(native_width / 2 - 180, native_height / 2 + 20, 160, 80), string.Empty, btnQuit))
+				Application.Quit();
+			if(GUI.Button(new Rect(native_width / 2 + 20, native_height / 2 + 20, 160, 80), string.Empty, btnQuit2))
+				isquit = false;
+			return;
+		}
+		if(isHelpShown)
+		{
+			// The whole help picture is the button that closes it.
+			if(GUI.Button(new Rect(0, 0, native_width, native_height), help))
+				isHelpShown = false;
+			return;
+		}
+		
+		yPos = 250;
+		if(GUI.Button(new Rect(native_width / 2 - 200, yPos, 400, 100), string.Empty, btnTimeAttack))
+			LoadMode("TimeAttackMode");
+		if(GUI.Button(new Rect(native_width / 2 - 200, yPos + 130, 400, 100), string.Empty, btnTargetMode))
+			LoadMode("TargetMode");
+		if(GUI.Button(new Rect(native_width / 2 - 200, yPos + 260, 400, 100), string.Empty, btnRandomMode))
+			LoadMode("RandomMode");
+		
+		if(GUI.Button(new Rect(20, native_height - btnHelp.height - 20, btnHelp.width, btnHelp.height), btnHelp))
+			isHelpShown = true;
+		if(GUI.Button(new Rect(native_width - btnSetting.width - 20, native_height - btnSetting.height - 20, btnSetting.width, btnSetting.height), btnSetting))
+			isSettingsOpened = !isSettingsOpened;
+		if(isSettingsOpened)
+		{
+			Rect box = new Rect(native_width - settingBg.width - 20, native_height - btnSetting.height - settingBg.height - 40, settingBg.width, settingBg.height);
+			GUI.DrawTexture(box, settingBg);
+			if(GUI.Button(new Rect(box.x + 20, box.y + 20, soundOnOff.width, soundOnOff.height), soundOnOff))
+			{
+				bool on = !PlayerPrefs.GetString(Constants.SOUND).Equals("ON");
+				PlayerPrefs.SetString(Constants.SOUND, on ? "ON" : "OFF");
+				soundOnOff = on ? soundOn : soundOff;
+			}
+			if(GUI.Button(new Rect(box.x + box.width - musicOnOff.width - 20, box.y + 20, musicOnOff.width, musicOnOff.height), musicOnOff))
+			{
+				bool on = !PlayerPrefs.GetString(Constants.MUSIC).Equals("ON");
+				PlayerPrefs.SetString(Constants.MUSIC, on ? "ON" : "OFF");
+				musicOnOff = on ? musicOn : musicOff;
+				GameObject.Find("BgSound").audio.mute = !on;
+			}
+		}
+	}
+	
+	void LoadMode (string mode) {
+		if(PlayerPrefs.GetString(Constants.SOUND).Equals("ON"))
+			audio.PlayOneShot(buttonClick);
+		Constants.CURRENT_MODE = mode;
+		objLoader.SetActive(true);
+		Application.LoadLevel("Game");
+	}
+
 	// Update is called once per frame
 	void  Update (){
 

@@ -89,7 +89,7 @@ namespace UnityEngine
 					if (o.transform.position.y < 0)
 					{
 						o.transform.position = new Vector3(o.transform.position.x, 0, o.transform.position.z);
-						body.velocity = new Vector3(body.velocity.x, o.collider != null ? -body.velocity.y * o.collider.material.bounciness : 0, body.velocity.z);
+						body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
 					}
 				}
 			}
