@@ -136,12 +136,12 @@ public void OnTouchBegin(Vector3 pointCurrent)
         posStoreX.Clear();
         posStoreY.Clear();
         posStoreZ.Clear();
+        posYFac = 0;
 
         AddSplinePoint(pointCurrent);
 
         dragging = true;
         moving = false;
-        posYFac = 0;
     }
 
     public void OnTouchMove(Vector3 pointCurrent)
