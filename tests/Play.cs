@@ -22,6 +22,7 @@ public abstract class Play
 	protected Play()
 	{
 		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1;
 		Application.platform = RuntimePlatform.Android;
 		Host.quit = false;
 		GameController.isreplay = GameController.showReplyCams = false;
