@@ -12,6 +12,7 @@ namespace UnityEngine
 	{
 		/// <summary>The seconds of one frame at a time scale of 1.</summary>
 		public const float step = 0.02f;
+		/// <summary>The scene: a destroyed object leaves it at the end of its frame.</summary>
 		public static List<GameObject> objects = new List<GameObject>();
 		/// <summary>The builders of the levels that Application.LoadLevel can open.</summary>
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -60,7 +61,8 @@ namespace UnityEngine
 
 		public static void Wait(float seconds)
 		{
-			for (int i = 0; i < Math.Round(seconds / step); i++)
+			long frames = (long)Math.Round(seconds / step);
+			for (long i = 0; i < frames; i++)
 				Frame();
 		}
 
@@ -116,7 +118,10 @@ namespace UnityEngine
 				o.destroyed = true;
 				GameObject go = o as GameObject;
 				if (go == null)
+				{
+					((Component)o).gameObject.components.Remove((Component)o);
 					continue;
+				}
 				objects.Remove(go);
 				foreach (Component c in go.components)
 					c.destroyed = true;
@@ -137,7 +142,7 @@ namespace UnityEngine
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (GameObject o in objects.ToArray())
-				if (o.activeSelf && !o.destroyed)
+				if (o.activeSelf)
 					foreach (Component c in o.components.ToArray())
 						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
 							list.Add((MonoBehaviour)c);
@@ -156,7 +161,7 @@ namespace UnityEngine
 		static void Message(string name)
 		{
 			foreach (MonoBehaviour b in Behaviours())
-				if (b.started && !b.destroyed)
+				if (b.started)
 					Send(b, name, null);
 		}
 

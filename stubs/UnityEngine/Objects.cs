@@ -65,8 +65,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Active objects only.</summary>
-		public static GameObject Find(string name) { return Host.objects.Find(o => o.active && !o.destroyed && o.name == name); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Host.objects.Find(o => o.active && !o.destroyed && o.tag == tag); }
+		public static GameObject Find(string name) { return Host.objects.Find(o => o.active && o.name == name); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Host.objects.Find(o => o.active && o.tag == tag); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
