@@ -12,7 +12,7 @@ public static class Commands
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
-		Host.Load("MainMenu");
+		Run("load MainMenu");
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 			Run(line);
@@ -25,7 +25,7 @@ public static class Commands
 			return;
 		Func<int, float> number = i => float.Parse(a[i], CultureInfo.InvariantCulture);
 		GameObject ball = GameObject.FindGameObjectWithTag("Ball");
-		GameObject named = a.Length < 2 ? null : GameObject.Find(a[1]) ?? Host.objects.Find(o => o.name == a[1]);
+		GameObject named = a.Length < 2 ? null : GameObject.Find(a[1]) ?? (a[0] == "show" ? Host.objects.Find(o => o.name == a[1]) : null);
 		if (a.Length > 1 && named == null && "hit bump send show".Contains(a[0]) || ball == null && (a[0] == "hit" || a[0] == "bump"))
 		{
 			Console.WriteLine("no such object");

@@ -56,9 +56,11 @@ namespace UnityEngine
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		/// <summary>Calls the method on every behaviour of the object, converting a text value to its parameter.</summary>
+		/// <summary>Calls the method on every behaviour of an active object, converting a text value to its parameter.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!active)
+				return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour)
 					Host.Send((MonoBehaviour)c, methodName, value);
