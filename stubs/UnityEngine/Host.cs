@@ -80,17 +80,15 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 			{
 				Message("FixedUpdate");
-				foreach (GameObject o in objects.ToArray())
+				foreach (Rigidbody body in All<Rigidbody>())
 				{
-					Rigidbody body = o.activeSelf ? o.rigidbody : null;
-					if (body == null)
-						continue;
+					Transform t = body.transform;
 					if (body.useGravity)
 						body.velocity += Physics.gravity * Time.deltaTime;
-					o.transform.position += body.velocity * Time.deltaTime;
-					if (o.transform.position.y < 0)
+					t.position += body.velocity * Time.deltaTime;
+					if (t.position.y < 0)
 					{
-						o.transform.position = new Vector3(o.transform.position.x, 0, o.transform.position.z);
+						t.position = new Vector3(t.position.x, 0, t.position.z);
 						body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
 					}
 				}
@@ -140,13 +138,7 @@ namespace UnityEngine
 		/// <summary>The enabled behaviours of the active objects.</summary>
 		internal static List<MonoBehaviour> Behaviours()
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject o in objects.ToArray())
-				if (o.activeSelf)
-					foreach (Component c in o.components.ToArray())
-						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
-							list.Add((MonoBehaviour)c);
-			return list;
+			return All<MonoBehaviour>().FindAll(b => b.enabled);
 		}
 
 		public static List<T> All<T>() where T : Component
