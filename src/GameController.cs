@@ -297,7 +297,7 @@ public partial class GameController : MonoBehaviour
 		
 		// A time of 0 puts the camera straight onto the ball's x, 7.5 units behind it.
 		iTween.MoveTo(this.gameObject,iTween.Hash("x",spawnPoint.position.x,"z",spawnPoint.position.z-7.5f,"time",0f));
-		iTween.RotateTo(this.gameObject,iTween.Hash("y",spawnPoint.rotation.y,"time",0f));
+		iTween.RotateTo(this.gameObject,iTween.Hash("y",spawnPoint.eulerAngles.y,"time",0f));
 		if (Constants.CURRENT_MODE == "TimeAttackMode") {
 			clok.SetActive(true);
 			target.SetActive(false);
@@ -877,20 +877,20 @@ public partial class GameController : MonoBehaviour
 			if(swingType == 0){
 				if (this.Mode == gameMode.Player) {
 					GUI.DrawTexture(new Rect(native_width - wind_left.width - 20,native_height/2 - wind_left.height/2,wind_left.width,wind_left.height),wind_left);
-					// This shows the integer part, a dot, then the fraction times 100 floored. For
-					// example, 1.5 shows as "1.50".
-					GUI.Label(new Rect(native_width - wind_left.width + 30,native_height/2 - wind_left.height/2,wind_left.width - 55,wind_left.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100),contentCenterStyle);
+					// This shows the integer part, a dot, then the fraction times 100 floored, in two
+					// digits. For example, 1.5 shows as "1.50" and 2.0625 as "2.06".
+					GUI.Label(new Rect(native_width - wind_left.width + 30,native_height/2 - wind_left.height/2,wind_left.width - 55,wind_left.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100).ToString("00"),contentCenterStyle);
 				} else {
 					GUI.DrawTexture(new Rect(20,native_height/2 - wind_rite.height/2,wind_rite.width,wind_rite.height),wind_rite);
-					GUI.Label(new Rect(20,native_height/2 - wind_rite.height/2,wind_rite.width - 45,wind_rite.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100),contentCenterStyle);
+					GUI.Label(new Rect(20,native_height/2 - wind_rite.height/2,wind_rite.width - 45,wind_rite.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100).ToString("00"),contentCenterStyle);
 				}
 			}else{
 				if (this.Mode == gameMode.Player) {
 					GUI.DrawTexture(new Rect(20,native_height/2 - wind_rite.height/2,wind_rite.width,wind_rite.height),wind_rite);
-					GUI.Label(new Rect(20,native_height/2 - wind_rite.height/2,wind_rite.width - 45,wind_rite.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100),contentCenterStyle);
+					GUI.Label(new Rect(20,native_height/2 - wind_rite.height/2,wind_rite.width - 45,wind_rite.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100).ToString("00"),contentCenterStyle);
 				} else {
 					GUI.DrawTexture(new Rect(native_width - wind_left.width - 20,native_height/2 - wind_left.height/2,wind_left.width,wind_left.height),wind_left);
-					GUI.Label(new Rect(native_width - wind_left.width + 30,native_height/2 - wind_left.height/2,wind_left.width - 55,wind_left.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100),contentCenterStyle);
+					GUI.Label(new Rect(native_width - wind_left.width + 30,native_height/2 - wind_left.height/2,wind_left.width - 55,wind_left.height),Mathf.FloorToInt(swingFactor)+"."+Mathf.FloorToInt((swingFactor%1)*100).ToString("00"),contentCenterStyle);
 				}
 			}
 		}

@@ -108,6 +108,9 @@ public class ModeController : MonoBehaviour
 	
 	private bool tenper = false;
 	
+	// The HowBouncy flags as the last Update saw them, so each hit or miss counts once.
+	private bool wasMiss, wasTarget, wasClok;
+	
 	public AudioClip[] countDownSounds;
 	public AudioClip gpause;
 	public AudioClip gover;
@@ -230,9 +233,9 @@ public class ModeController : MonoBehaviour
 		
 		if(Constants.CURRENT_MODE.Equals("TargetMode")) {
 			
-			 // This applies on every frame the flag stays true. The flags are cleared only when
+			 // Each flag counts on the frame it turns true. The flags are cleared only when
 			 // HowBouncy.Start runs.
-			 if(HowBouncy.istarget == t) {
+			 if(HowBouncy.istarget == t && !wasTarget) {
 				tenper = true;
 				if(!newTargetMod) {
 					// With newTargetMod true, a hit shows the "10% Increase" label but does not
@@ -242,7 +245,7 @@ public class ModeController : MonoBehaviour
 				}
 			} 
 			
-			if(HowBouncy.miss == t) {
+			if(HowBouncy.miss == t && !wasMiss) {
 				if(!repp) {
 					// 128 is one step (1280/10). From 640, misses give 512, 384, 256, 128, and the
 					// fifth miss ends the game.
@@ -265,11 +268,11 @@ public class ModeController : MonoBehaviour
 				repp = false;
 			}
 		} else if(Constants.CURRENT_MODE.Equals("TimeAttackMode")) {
-			if(HowBouncy.isclok == t) {
+			if(HowBouncy.isclok == t && !wasClok) {
 				rem_time += 10;
 			}
 		} else if(Constants.CURRENT_MODE.Equals("RandomMode")) {
-			if(HowBouncy.isclok == t) {
+			if(HowBouncy.isclok == t && !wasClok) {
 				tenper = true;
 				if(prog < native_width) {
 					// The bar is clamped at 1280, so 1200 plus one step gives 1280, not 1328.
@@ -281,6 +284,7 @@ public class ModeController : MonoBehaviour
 				}
 			}
 		}
+		wasMiss = HowBouncy.miss; wasTarget = HowBouncy.istarget; wasClok = HowBouncy.isclok;
 	}
 	
 	public void  func_name (){
@@ -357,11 +361,11 @@ public class ModeController : MonoBehaviour
 	         	heit = 70;
 	         if(playgame) { 
 		         if(rem_time > 1 && !GameController.isreplay && !GameController.showReplyCams) {
-		            if(strttime)
-					rem_time = rem_time - Time.deltaTime/2;
-		            // Seconds are not zero-padded here: 75 shows as "1 : 15", and 65 shows as "1 :
-		            // 5".
-		            uiTime.text = Mathf.FloorToInt (rem_time / 60) + " : " + Mathf.FloorToInt (rem_time % 60);
+		            // OnGUI runs for every event, so the clock drains on the frame's repaint alone.
+		            if(strttime && Event.current.type == EventType.Repaint)
+					rem_time = rem_time - Time.deltaTime;
+		            // Seconds are zero-padded here: 75 shows as "1 : 15", and 65 shows as "1 : 05".
+		            uiTime.text = Mathf.FloorToInt (rem_time / 60) + " : " + Mathf.FloorToInt (rem_time % 60).ToString("00");
 		            // This covers the last 12 seconds of the final minute. countDownSounds needs
 		            // at least 12 clips, indexed cd_num - 1.
 		            if(Mathf.FloorToInt (rem_time % 60) <= 12 && Mathf.FloorToInt (rem_time % 60) >= 1 && Mathf.FloorToInt (rem_time / 60) == 0) {

@@ -139,10 +139,10 @@ public class GameTests : Play
 		Assert.Equal("1 : 59", Get<Text>("TimeText").text);
 		float left = modes.rem_time;
 		Run("wait 2");
-		Assert.Equal(left - 1, modes.rem_time, 0.02f);
+		Assert.Equal(left - 2, modes.rem_time, 0.02f);
 		Obj("TargetClock").SetActive(true);
 		Run("hit TargetClock", "wait 2.1");
-		Assert.Equal(left - 2.05f + 10, modes.rem_time, 0.02f);
+		Assert.Equal(left - 4.1f + 10, modes.rem_time, 0.02f);
 		ModeController.cd_num = 0;
 		modes.rem_time = 12.9f;
 		Assert.Contains("sound: count12", Run("wait 0.1"));

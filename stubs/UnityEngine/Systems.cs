@@ -128,6 +128,15 @@ namespace UnityEngine
 		public GUIStyle[] customStyles;
 	}
 
+	public enum EventType { Repaint = 7 }
+
+	/// <summary>The event OnGUI handles: the stand-in calls OnGUI once a frame, for its repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	/// <summary>Records what each frame draws, as "KIND (x,y,width,height) WHAT" in screen pixels from the top left.</summary>
 	public static class GUI
 	{
