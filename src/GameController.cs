@@ -379,13 +379,13 @@ public partial class GameController : MonoBehaviour
 		}
 
 		
-		// Only one bonus is added per hit. oioi is checked first and gives 10, then large, med and
+		// Only one bonus is added per hit. isgoal is checked first and gives 10, then large, med and
 		// small give 100, 500 and 1000. No points are added during a replay, but the ball is still
 		// replaced and the replay button is offered.
-		if (HowBouncy.oioi == ck || HowBouncy.istarget==ck || HowBouncy.isclok==ck) {
+		if (HowBouncy.isgoal == ck || HowBouncy.istarget==ck || HowBouncy.isclok==ck) {
 			if(!isreplay)
 			{
-				if (HowBouncy.oioi == ck) {
+				if (HowBouncy.isgoal == ck) {
 					score = score + 10;
 				}else if (HowBouncy.large == ck) {
 					score = score + 100;
@@ -404,8 +404,8 @@ public partial class GameController : MonoBehaviour
 			
 			
 		}
-		// A miss also replaces the ball and offers a replay, but only when oioi is not set.
-		if(HowBouncy.oioi==false && HowBouncy.miss==ck){
+		// A miss also replaces the ball and offers a replay, but only when isgoal is not set.
+		if(HowBouncy.isgoal==false && HowBouncy.miss==ck){
 			Destroy (tempBall);
 			InstantiateBallRandomly ();
 			rep_button=true;

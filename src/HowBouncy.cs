@@ -22,7 +22,7 @@ public class HowBouncy : MonoBehaviour
 	/// All these flags and counters are static, so every HowBouncy instance shares them, and any
 	/// instance's Start resets them all.
 	/// </summary>
-	public static bool oioi;
+	public static bool isgoal;
 	
 	public static bool miss;
 	public static bool istarget;
@@ -38,7 +38,7 @@ public class HowBouncy : MonoBehaviour
 	public static int clok_count;
 	
 	public void  Start (){
-		oioi = false;
+		isgoal = false;
 		miss = false;
 		istarget = false;
 		isclok = false;
@@ -123,7 +123,7 @@ public class HowBouncy : MonoBehaviour
 				if(!GameController.isreplay)
 					Instantiate(golpopup);
 				yield return new WaitForSeconds(2f);
-				HowBouncy.oioi = true;
+				HowBouncy.isgoal = true;
 			}
 			
 		} else if(other.gameObject.name == "TargetClock" || other.gameObject.name == "Plus_ten") {
@@ -134,8 +134,8 @@ public class HowBouncy : MonoBehaviour
 						Instantiate(tenpopup);
 					yield return new WaitForSeconds(2f);
 					isclok = true;
-					// A clock also sets oioi, the same flag a goal sets.
-					HowBouncy.oioi = true;
+					// A clock also sets isgoal, the same flag a goal sets.
+					HowBouncy.isgoal = true;
 				}
 			}
 		}
