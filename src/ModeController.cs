@@ -156,7 +156,7 @@ public class ModeController : MonoBehaviour
 			TimePanel.SetActive(false);
 			random_high = PlayerPrefs.GetInt("random_high");
 			
-			// Random mode starts full at 1280 and drains once per second through func_name.
+			// Random mode starts full at 1280 and drains once per second through drainLife.
 			prog = native_width;
 			
 			med_target.SetActive(false);
@@ -164,7 +164,7 @@ public class ModeController : MonoBehaviour
 			plus_ten.SetActive(true);
 			clok.SetActive(false);
 			
-	        InvokeRepeating("func_name", 0, 1);
+	        InvokeRepeating("drainLife", 0, 1);
 		}
 		
 		
@@ -190,10 +190,10 @@ public class ModeController : MonoBehaviour
 		isGamePaused = false;
 		
 		// GetString returns an empty string for an unset key, so sound defaults to ON.
-		if(PlayerPrefs.GetString("Sound").Equals(string.Empty))
-			PlayerPrefs.SetString("Sound", "ON");
+		if(PlayerPrefs.GetString(Constants.SOUND).Equals(string.Empty))
+			PlayerPrefs.SetString(Constants.SOUND, "ON");
 			
-		if(PlayerPrefs.GetString("Sound").Equals("ON"))
+		if(PlayerPrefs.GetString(Constants.SOUND).Equals("ON"))
 			onOffTex = onBtnTex;
 		else
 			onOffTex = offBtnTex;
@@ -287,7 +287,7 @@ public class ModeController : MonoBehaviour
 		wasMiss = HowBouncy.miss; wasTarget = HowBouncy.istarget; wasClok = HowBouncy.isclok;
 	}
 	
-	public void  func_name (){
+	public void  drainLife (){
 		if(playgame){
 	     if(!GameController.isreplay && !GameController.showReplyCams) {
 	        if(prog > 0){
@@ -301,7 +301,7 @@ public class ModeController : MonoBehaviour
 	            	PlayerPrefs.SetInt("random_high", GameController.score);
 	            print("GAME OVER");
 				// Stopping the repeat makes the game-over steps run once.
-				CancelInvoke("func_name");
+				CancelInvoke("drainLife");
 	            isGameOver = true;
 	            ScorePanel.SetActive(false);
 	            if(PlayerPrefs.GetString(Constants.SOUND).Equals("ON"))			
