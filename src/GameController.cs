@@ -353,7 +353,6 @@ public partial class GameController : MonoBehaviour
 	
 	// Update is called once per frame
 	public void Update () {
-		bool ck = true;
 		if (soccerBall != null) {
 			dirArrow.transform.position = new Vector3 (soccerBall.position.x, soccerBall.position.y, soccerBall.position.z - 2);
 		}
@@ -382,16 +381,16 @@ public partial class GameController : MonoBehaviour
 		// Only one bonus is added per hit. isgoal is checked first and gives 10, then large, med and
 		// small give 100, 500 and 1000. No points are added during a replay, but the ball is still
 		// replaced and the replay button is offered.
-		if (HowBouncy.isgoal == ck || HowBouncy.istarget==ck || HowBouncy.isclok==ck) {
+		if (HowBouncy.isgoal || HowBouncy.istarget || HowBouncy.isclok) {
 			if(!isreplay)
 			{
-				if (HowBouncy.isgoal == ck) {
+				if (HowBouncy.isgoal) {
 					score = score + 10;
-				}else if (HowBouncy.large == ck) {
+				}else if (HowBouncy.large) {
 					score = score + 100;
-				}else if (HowBouncy.med == ck) {
+				}else if (HowBouncy.med) {
 					score = score + 500;
-				}else if (HowBouncy.small == ck) {
+				}else if (HowBouncy.small) {
 					score = score + 1000;
 				}
 
@@ -405,7 +404,7 @@ public partial class GameController : MonoBehaviour
 			
 		}
 		// A miss also replaces the ball and offers a replay, but only when isgoal is not set.
-		if(HowBouncy.isgoal==false && HowBouncy.miss==ck){
+		if(HowBouncy.isgoal==false && HowBouncy.miss){
 			Destroy (tempBall);
 			InstantiateBallRandomly ();
 			rep_button=true;
@@ -468,10 +467,10 @@ public partial class GameController : MonoBehaviour
 		// Following stops once z is at least 45.
 		if (boolcammove) {
 			if(this.gameObject.transform.position.x <= 20 && this.gameObject.transform.position.x >= 0){
-				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(Mathf.Lerp(this.gameObject.transform.position.x,tempBall.transform.position.x,  Time.deltaTime*2),this.gameObject.transform.position.y,this.gameObject.transform.position.z);
+				this.gameObject.transform.position = new Vector3(Mathf.Lerp(this.gameObject.transform.position.x,tempBall.transform.position.x,  Time.deltaTime*2),this.gameObject.transform.position.y,this.gameObject.transform.position.z);
 			}
 			else if(this.gameObject.transform.position.x >= -20 && this.gameObject.transform.position.x < 0){
-				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(Mathf.Lerp(this.gameObject.transform.position.x,tempBall.transform.position.x,  Time.deltaTime*2),this.gameObject.transform.position.y,this.gameObject.transform.position.z);
+				this.gameObject.transform.position = new Vector3(Mathf.Lerp(this.gameObject.transform.position.x,tempBall.transform.position.x,  Time.deltaTime*2),this.gameObject.transform.position.y,this.gameObject.transform.position.z);
 			}
 			else if(this.gameObject.transform.position.x <= 0){
 				this.gameObject.transform.position = new Vector3(Mathf.Lerp(this.gameObject.transform.position.x,-25,  Time.deltaTime*2),this.gameObject.transform.position.y,this.gameObject.transform.position.z);
@@ -532,7 +531,7 @@ public partial class GameController : MonoBehaviour
 
 		// Squares the swipe speed in pixels per second. This is only the raw value, because
 		// FixedUpdate clamps it before the kick uses it.
-		forceAdd = (newswipeSpeed*newswipeSpeed)/3*1;
+		forceAdd = (newswipeSpeed*newswipeSpeed)/3;
 		swipeAngle = Vector3.Angle((endPos - startPos), Vector3.up);
 		swipeVector = endPos - startPos;
 		// isHeigh means the swipe ended more than 40 px above its start. longSwipe means it
@@ -788,7 +787,6 @@ public partial class GameController : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		bool ck = true;
 		// GUI is laid out for 1280×800 and scaled to the real screen, so every rect below uses
 		// design pixels.
 		float witdh_ratio = Screen.width / native_width;
@@ -863,7 +861,7 @@ public partial class GameController : MonoBehaviour
 		}
 		
 		
-		if(repcount!=0 && isreplay==ck && !showReplyCams)
+		if(repcount!=0 && isreplay && !showReplyCams)
 		{
 			GUI.DrawTexture(new Rect(native_width -replay_small.width -20,20,replay_small.width,replay_small.height),replay_small);
 		}
@@ -896,8 +894,6 @@ public partial class GameController : MonoBehaviour
 		}
 
 	}
-	
-	public void Main () {}
 	
 	
 	public void invokeMissedReset()

@@ -211,7 +211,6 @@ public class ModeController : MonoBehaviour
 	}
 	
 	public void  Update (){
-		bool t = true;
 		if(isGamePaused) {
 			if(!pausePanel.activeSelf) {
 				playgame = false;
@@ -235,7 +234,7 @@ public class ModeController : MonoBehaviour
 			
 			 // Each flag counts on the frame it turns true. The flags are cleared only when
 			 // HowBouncy.Start runs.
-			 if(HowBouncy.istarget == t && !wasTarget) {
+			 if(HowBouncy.istarget && !wasTarget) {
 				tenper = true;
 				if(!newTargetMod) {
 					// With newTargetMod true, a hit shows the "10% Increase" label but does not
@@ -245,7 +244,7 @@ public class ModeController : MonoBehaviour
 				}
 			} 
 			
-			if(HowBouncy.miss == t && !wasMiss) {
+			if(HowBouncy.miss && !wasMiss) {
 				if(!repp) {
 					// 128 is one step (1280/10). From 640, misses give 512, 384, 256, 128, and the
 					// fifth miss ends the game.
@@ -268,11 +267,11 @@ public class ModeController : MonoBehaviour
 				repp = false;
 			}
 		} else if(Constants.CURRENT_MODE.Equals("TimeAttackMode")) {
-			if(HowBouncy.isclok == t && !wasClok) {
+			if(HowBouncy.isclok && !wasClok) {
 				rem_time += 10;
 			}
 		} else if(Constants.CURRENT_MODE.Equals("RandomMode")) {
-			if(HowBouncy.isclok == t && !wasClok) {
+			if(HowBouncy.isclok && !wasClok) {
 				tenper = true;
 				if(prog < native_width) {
 					// The bar is clamped at 1280, so 1200 plus one step gives 1280, not 1328.

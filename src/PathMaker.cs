@@ -92,7 +92,6 @@ public class PathMaker : MonoBehaviour
                 // Only the first touch is read.
                 if (Input.touchCount > 0)
                 {
-                    Touch touch = Input.GetTouch(0);
                     TouchPhase touchPhase = Input.GetTouch(0).phase;
                     if(touchPhase == TouchPhase.Began)
                     {
@@ -223,7 +222,6 @@ public void OnTouchBegin(Vector3 pointCurrent)
         lineRenderer.SetColors(c1,c2);
         lineRenderer.SetWidth(0.5f,0.5f);
         lineRenderer.SetVertexCount(points.Length);
-        i = 0;
         foreach(Vector3 pos in points)
         {
             lineRenderer.SetPosition(i, pos);
