@@ -518,14 +518,14 @@ public partial class GameController : MonoBehaviour
 
 		endTime = Time.time;
 		float newswipeSpeed = 0;
-		float halfSecond = endTime - startTime;
+		float swipeTime = endTime - startTime;
 		// A swipe held longer than swipeCancelTime seconds (3 by default) is dropped before any
 		// state changes.
-		if(halfSecond > swipeCancelTime) return;
+		if(swipeTime > swipeCancelTime) return;
 		rep_button = false;
 		endPos = Input.mousePosition;
 		swipeLength = (startPos - endPos).magnitude;
-		newswipeSpeed = (swipeLength / halfSecond);
+		newswipeSpeed = (swipeLength / swipeTime);
 		
 		uiText.text = force.y + " " + swipeLength + "...." + RayCastTest.canSwipCSharp;
 
