@@ -547,7 +547,7 @@ public partial class GameController : MonoBehaviour
 		// Arrow yaw is the camera yaw plus 90 plus atan2(-y, x) in degrees. A straight-up swipe
 		// (0, 1) gives -90, so the arrow faces the camera's forward direction. A rightward swipe
 		// (1, 0) adds 90.
-		this.directrionIndication.transform.eulerAngles = new Vector3 (0, Camera.main.transform.eulerAngles.y + 90 + Mathf.Atan2 (-swipeVector.y, swipeVector.x) * 180 / 3.1415927f, 0);
+		this.directrionIndication.transform.eulerAngles = new Vector3 (0, Camera.main.transform.eulerAngles.y + 90 + Mathf.Atan2 (-swipeVector.y, swipeVector.x) * 180 / Mathf.PI, 0);
 		if (canPlayNow == true) {
 			if (this.Mode == gameMode.Player) {
 				StartCoroutine ("doAction");

@@ -99,6 +99,7 @@ namespace UnityEngine
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		public const float PI = (float)Math.PI;
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
