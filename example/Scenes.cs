@@ -157,7 +157,7 @@ public static class Scenes
 		At("Sky", 0, 40, 90, typeof(Renderer), typeof(UVScroller_simple));
 		At("Water", -30, 0, 70, typeof(Renderer), typeof(UVScroller_water));
 		At("Waterfall", -30, 5, 80, typeof(Renderer), typeof(UVScroller_waterfall));
-		At("Grass", 0, 0, 30, typeof(Renderer), typeof(aa));
+		At("Grass", 0, 0, 30, typeof(Renderer), typeof(UVScroller_bump));
 	}
 
 	static void Sandbox()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class aa : MonoBehaviour
+public class UVScroller_bump : MonoBehaviour
 {
 	public float scrollSpeed = 0.1f;
 	public void Update () 
