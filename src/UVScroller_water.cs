@@ -7,11 +7,11 @@ public class UVScroller_water : MonoBehaviour
 	{
 			float offset = Time.time * scrollSpeed;
 			// In Unity, renderer.material gives this renderer its own copy of the material.
-			Material yep = renderer.material;
+			Material mat = renderer.material;
 			// Foam moves sideways at a quarter speed and main and height at half, all three rising
 			// at full speed.
-			yep.SetTextureOffset("_MainTex", new Vector2(offset * 0.5f, offset * 1));
-       yep.SetTextureOffset("_HeightTex", new Vector2(offset/2, offset)); 
-     	  yep.SetTextureOffset("_FoamTex", new Vector2(offset/4, offset * 1));   
+			mat.SetTextureOffset("_MainTex", new Vector2(offset * 0.5f, offset));
+       mat.SetTextureOffset("_HeightTex", new Vector2(offset/2, offset)); 
+     	  mat.SetTextureOffset("_FoamTex", new Vector2(offset/4, offset));   
         }
 }
