@@ -6,7 +6,7 @@ using Xunit;
 public class GameTests : Play
 {
 	[Fact]
-	public void J7_BallAfterOneSecondThenCountdownWithWhistlesOpensPlay()
+	public void BallAfterOneSecondThenCountdownWithWhistlesOpensPlay()
 	{
 		string printed = Run("load MainMenu", TimeAttack, "wait 0.9");
 		Assert.Null(Ball());
@@ -24,7 +24,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J8_SwipeLaunchesTheBallAlongTheArrowOneSecondLater()
+	public void SwipeLaunchesTheBallAlongTheArrowOneSecondLater()
 	{
 		Start(TimeAttack);
 		GameObject ball = Ball();
@@ -41,7 +41,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J9_GoalAndTargetsScoreWithPopupsAndANewBallAtASpawnPoint()
+	public void GoalAndTargetsScoreWithPopupsAndANewBallAtASpawnPoint()
 	{
 		Start(Target);
 		Vector3[] spawns = System.Array.ConvertAll(Get<GameController>("MainCamera").spawnPoints, t => t.position);
@@ -69,7 +69,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J10_KeeperPostMissTriggerAndMissedResetEachGiveANewBall()
+	public void KeeperPostMissTriggerAndMissedResetEachGiveANewBall()
 	{
 		Start(TimeAttack);
 		foreach (string miss in new[] { "bump Keeper", "bump Cylinder001", "hit miss", "send MainCamera invokeMissedReset" })
@@ -87,7 +87,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J11_ReplayButtonOffersThreeCamerasThatReplayTheKickForNoPoints()
+	public void ReplayButtonOffersThreeCamerasThatReplayTheKickForNoPoints()
 	{
 		Start(TimeAttack);
 		Kick();
@@ -111,7 +111,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J12_PauseStopsTimeAndResumeGoesOn()
+	public void PauseStopsTimeAndResumeGoesOn()
 	{
 		Start(TimeAttack);
 		Assert.Contains("sound: gpause", Run("key Escape", "wait 0.1"));
@@ -132,7 +132,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J13_TimeAttackClockDrainsGainsOnClockHitsCountsDownAndEnds()
+	public void TimeAttackClockDrainsGainsOnClockHitsCountsDownAndEnds()
 	{
 		Start(TimeAttack);
 		ModeController modes = Modes();
@@ -153,7 +153,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J14_TargetModeBarLosesATenthPerMissAndTheFifthMissEndsIt()
+	public void TargetModeBarLosesATenthPerMissAndTheFifthMissEndsIt()
 	{
 		Start(Target);
 		Assert.Equal(640, ModeController.prog);
@@ -171,7 +171,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J15_RandomModeBarDrainsAndPlusTenRefillsATenth()
+	public void RandomModeBarDrainsAndPlusTenRefillsATenth()
 	{
 		Start(RandomMode);
 		Assert.InRange(ModeController.prog, 1280 - 2 * 10.67f, 1280 - 10.67f);
@@ -184,7 +184,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J16_GameOverShowsTheScoreAddsItToGoldAndHidesTheHud()
+	public void GameOverShowsTheScoreAddsItToGoldAndHidesTheHud()
 	{
 		PlayerPrefs.SetInt("Gold", 5);
 		Start(RandomMode);
@@ -200,7 +200,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J17_KeeperModeShootsByItselfAndASwipeDivesTheKeeper()
+	public void KeeperModeShootsByItselfAndASwipeDivesTheKeeper()
 	{
 		Run("load GameKeeper", "wait 5.1");
 		Assert.False(Get<Camera>("MainCamera").enabled);
@@ -220,7 +220,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J18_MovingTargetPatrolsAndAHitAddsClockTime()
+	public void MovingTargetPatrolsAndAHitAddsClockTime()
 	{
 		Start(Target);
 		float min = 0, max = 0;
@@ -238,7 +238,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J19_KickedBallSpinsReversesAndStopsOnACollision()
+	public void KickedBallSpinsReversesAndStopsOnACollision()
 	{
 		Start(TimeAttack);
 		Kick();
@@ -253,7 +253,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J20_GoalHitSoundPlaysOnceInTwoSecondsAndNotWithSoundOff()
+	public void GoalHitSoundPlaysOnceInTwoSecondsAndNotWithSoundOff()
 	{
 		Start(TimeAttack);
 		Assert.Equal(1, Count(Run("bump Goal", "wait 1", "bump Goal"), "sound: clip on Goal"));
@@ -263,7 +263,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J21_SceneryScrollsItsTextureOffsets()
+	public void SceneryScrollsItsTextureOffsets()
 	{
 		Run("load MainMenu", TimeAttack, "wait 1");
 		float offset = Time.time * 0.1f;
@@ -276,7 +276,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J22_CammoveTakesTheCameraToXAndZ45InTwoSeconds()
+	public void CammoveTakesTheCameraToXAndZ45InTwoSeconds()
 	{
 		Start(TimeAttack);
 		Run("send MainCamera cammove 10", "wait 1");

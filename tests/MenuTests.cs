@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void J1_PrefsDefaultToOnWhenEitherIsMissingAndStoredMusicOffMutesBgSound()
+	public void PrefsDefaultToOnWhenEitherIsMissingAndStoredMusicOffMutesBgSound()
 	{
 		PlayerPrefs.SetString("Music", "OFF");
 		Run("load MainMenu");
@@ -17,7 +17,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J2_EachModeButtonSetsTheModeAndLoadsTheGame()
+	public void EachModeButtonSetsTheModeAndLoadsTheGame()
 	{
 		foreach (string[] pick in new[] { new[] { TimeAttack, "TimeAttackMode" }, new[] { Target, "TargetMode" }, new[] { RandomMode, "RandomMode" } })
 		{
@@ -29,7 +29,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J3_SettingsFlipSoundAndMusicWhichSilenceTheGame()
+	public void SettingsFlipSoundAndMusicWhichSilenceTheGame()
 	{
 		Run("load MainMenu", "click 1210 730", "click 930 480", "click 1190 480");
 		Assert.Equal("OFF", PlayerPrefs.GetString("Sound"));
@@ -46,7 +46,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J4_HelpShowsUntilTapped()
+	public void HelpShowsUntilTapped()
 	{
 		Run("load MainMenu", "click 70 730");
 		Assert.Contains("Button (0,0,1280,800) help", Screen());
@@ -56,7 +56,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J5_BackKeyAsksToQuitWithAClick()
+	public void BackKeyAsksToQuitWithAClick()
 	{
 		Assert.Contains("sound: buttonClick", Run("load MainMenu", "key Escape"));
 		Assert.Contains("btnQuit2", Screen());

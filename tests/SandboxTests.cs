@@ -4,7 +4,7 @@ using Xunit;
 public class SandboxTests : Play
 {
 	[Fact]
-	public void J6_LoaderCyclesTheTwelvePicturesInItsCorner()
+	public void LoaderCyclesTheTwelvePicturesInItsCorner()
 	{
 		string shown = "";
 		Run("load Sandbox");
@@ -17,7 +17,7 @@ public class SandboxTests : Play
 	}
 
 	[Fact]
-	public void J23_DragRecordsRisingMarkersAndDoMovementFollowsTheSmoothedPath()
+	public void DragRecordsRisingMarkersAndDoMovementFollowsTheSmoothedPath()
 	{
 		Run("load Sandbox", "down 640 400", "move 660 420", "move 680 450", "move 700 480");
 		GameObject[] markers = Host.objects.FindAll(o => o.name == "Marker(Clone)").ToArray();
@@ -42,7 +42,7 @@ public class SandboxTests : Play
 	}
 
 	[Fact]
-	public void J24_SwingFollowsItsPathInASecondEachTimeItIsEnabled()
+	public void SwingFollowsItsPathInASecondEachTimeItIsEnabled()
 	{
 		Run("load Sandbox", "wait 1.1");
 		Assert.Equal(new Vector3(4, 1, 7), Obj("Swing").transform.position);
@@ -56,7 +56,7 @@ public class SandboxTests : Play
 	}
 
 	[Fact]
-	public void J25_FHeldFiresForwardOncePerFireRate()
+	public void FHeldFiresForwardOncePerFireRate()
 	{
 		Run("load Sandbox", "key F", "key F", "key F");
 		Assert.Single(Host.objects.FindAll(o => o.name == "Bullet(Clone)"));
@@ -66,7 +66,7 @@ public class SandboxTests : Play
 	}
 
 	[Fact]
-	public void J26_TimeAttackModeDrawsItsLabelAtTheTopRight()
+	public void TimeAttackModeDrawsItsLabelAtTheTopRight()
 	{
 		Run("load Sandbox");
 		Assert.Contains("Label (980,20,400,50) \"TIME : 00:00:30\"", Screen());
